@@ -23,6 +23,7 @@ namespace Winmin
 
         public override void Load()
         {
+            ceq = KeyCode.Z;
             log = Logger.CreateLogSource("Winmin");
             // PatchAll applies every HarmonyPatch class in this assembly, here the three nested
             // ones.
