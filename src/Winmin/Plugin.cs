@@ -24,7 +24,7 @@ namespace Winmin
         public override void Load()
         {
             ceq = KeyCode.Z;
-            log = Logger.CreateLogSource("Winmin");
+            log = BepInEx.Logging.Logger.CreateLogSource("Winmin");
             // PatchAll applies every HarmonyPatch class in this assembly, here the three nested
             // ones.
             var harmony = new Harmony($"winmin");
