@@ -18,7 +18,7 @@ namespace Winmin
     {
         public static ManualLogSource log;
 
-        public static InfoWindow dew;
+        public static InfoWindow hoveredWindow;
         public static KeyCode ceq;
 
         public override void Load()
@@ -56,13 +56,13 @@ namespace Winmin
                 {
                     // Unity's bool test is false both for null and for a destroyed object, so a
                     // window already gone is skipped.
-                    if (dew)
+                    if (hoveredWindow)
                     {
                         try
                         {
                             // A failure here is caught and logged so it does not escape the Update
                             // postfix.
-                            dew.CloseWindow(true);
+                            hoveredWindow.CloseWindow(true);
                         }
                         catch
                         {
@@ -79,7 +79,7 @@ namespace Winmin
             public static void Postfix(InfoWindow __instance, PointerEventData eventData)
             {
                 // Only one window is tracked; with overlapping windows the most recent enter wins.
-                dew = __instance;
+                hoveredWindow = __instance;
             }
         }
 
@@ -90,7 +90,7 @@ namespace Winmin
             public static void Postfix(InfoWindow __instance, PointerEventData eventData)
             {
                 // Clears on any window's exit, not only the one last entered.
-                dew = null;
+                hoveredWindow = null;
             }
         }
     }

@@ -21,7 +21,7 @@ namespace winmin
     public class winmin : BasePlugin
     {
         public static ManualLogSource log;
-        public static InfoWindow dew;
+        public static InfoWindow hoveredWindow;
 
         public static KeyCode ceq;
 
@@ -50,14 +50,14 @@ namespace winmin
                 {
                     // Unity's bool operator also treats a destroyed window as false, so a window
                     // closed some other way is skipped.
-                    if (dew)
+                    if (hoveredWindow)
                     {
                         // A failure is logged instead of thrown, so the game's Update still
                         // completes.
                         try {
                             // Runs after every InterfaceController.Update, so the key is checked
                             // once per frame; the reference is not cleared here.
-                            dew.CloseWindow(true);
+                            hoveredWindow.CloseWindow(true);
 
                         } catch
                         {
@@ -82,7 +82,7 @@ namespace winmin
 
                 // Records the window the pointer last entered; the Z key closes this one, so
                 // entering a second window replaces the first as the target.
-                dew = __instance;
+                hoveredWindow = __instance;
 
 
 
@@ -99,7 +99,7 @@ namespace winmin
 
                 // Clears the target on any exit, so pressing Z with the pointer outside every
                 // window does nothing.
-                dew = null;
+                hoveredWindow = null;
 
             }
 
