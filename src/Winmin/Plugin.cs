@@ -19,11 +19,11 @@ namespace Winmin
         public static ManualLogSource log;
 
         public static InfoWindow hoveredWindow;
-        public static KeyCode ceq;
+        public static KeyCode closeKey;
 
         public override void Load()
         {
-            ceq = KeyCode.Z;
+            closeKey = KeyCode.Z;
             log = BepInEx.Logging.Logger.CreateLogSource("Winmin");
             // PatchAll applies every HarmonyPatch class in this assembly, here the three nested
             // ones.
@@ -52,7 +52,7 @@ namespace Winmin
             /// </summary>
             public static void Postfix(InterfaceController __instance)
             {
-                if (Input.GetKeyDown(ceq))
+                if (Input.GetKeyDown(closeKey))
                 {
                     // Unity's bool test is false both for null and for a destroyed object, so a
                     // window already gone is skipped.

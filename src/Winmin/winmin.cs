@@ -23,11 +23,11 @@ namespace winmin
         public static ManualLogSource log;
         public static InfoWindow hoveredWindow;
 
-        public static KeyCode ceq;
+        public static KeyCode closeKey;
 
         public override void Load()
         {
-            ceq = KeyCode.Z;
+            closeKey = KeyCode.Z;
 
             log = BepInEx.Logging.Logger.CreateLogSource("Winmin"); // console spy.
 
@@ -46,7 +46,7 @@ namespace winmin
         {
             public static void Postfix(InterfaceController __instance)
             {
-                if (Input.GetKeyDown(ceq))
+                if (Input.GetKeyDown(closeKey))
                 {
                     // Unity's bool operator also treats a destroyed window as false, so a window
                     // closed some other way is skipped.
