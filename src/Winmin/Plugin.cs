@@ -27,7 +27,7 @@ namespace Winmin
             log = BepInEx.Logging.Logger.CreateLogSource("Winmin");
             // PatchAll applies every HarmonyPatch class in this assembly, here the three nested
             // ones.
-            var harmony = new Harmony($"winmin");
+            var harmony = new Harmony("winmin");
             harmony.PatchAll();
             pl($"{PluginInfo.GUID} v{PluginInfo.VERSION}: Successfully Loaded");
         }
